@@ -71,22 +71,21 @@ public class SHA512
 			Compress();
 
 		// Store the length of input data (in bits)
-		HashBuffer[112] = 0;
-		HashBuffer[113] = 0;
-		HashBuffer[114] = 0;
-		HashBuffer[115] = 0;
-		// The length is stored big-endian, with LenHi in bytes 112..119 and LenLo in bytes
-		// 120..127. Only the low 32 bits of each counter are written, and the upper four bytes of
-		// each half are set to zero. Example: a 3-byte message gives LenLo = 24, so byte 127 =
-		// 0x18.
+		// The length is stored big-endian, with all eight bytes of LenHi in bytes 112..119 and
+		// all eight of LenLo in bytes 120..127. Example: a 3-byte message gives LenLo = 24, so
+		// byte 127 = 0x18.
+		HashBuffer[112] = (byte)((LenHi >> 56) & 0x00000000000000FF);
+		HashBuffer[113] = (byte)((LenHi & 0x00FF000000000000) >> 48);
+		HashBuffer[114] = (byte)((LenHi & 0x0000FF0000000000) >> 40);
+		HashBuffer[115] = (byte)((LenHi & 0x000000FF00000000) >> 32);
 		HashBuffer[116] = (byte)((LenHi & 0x00000000FF000000) >> 24);
 		HashBuffer[117] = (byte)((LenHi & 0x0000000000FF0000) >> 16);
 		HashBuffer[118] = (byte)((LenHi & 0x000000000000FF00) >> 8);
 		HashBuffer[119] = (byte)((LenHi & 0x00000000000000FF));
-		HashBuffer[120] = 0;
-		HashBuffer[121] = 0;
-		HashBuffer[122] = 0;
-		HashBuffer[123] = 0;
+		HashBuffer[120] = (byte)((LenLo >> 56) & 0x00000000000000FF);
+		HashBuffer[121] = (byte)((LenLo & 0x00FF000000000000) >> 48);
+		HashBuffer[122] = (byte)((LenLo & 0x0000FF0000000000) >> 40);
+		HashBuffer[123] = (byte)((LenLo & 0x000000FF00000000) >> 32);
 		HashBuffer[124] = (byte)((LenLo & 0x00000000FF000000) >> 24);
 		HashBuffer[125] = (byte)((LenLo & 0x0000000000FF0000) >> 16);
 		HashBuffer[126] = (byte)((LenLo & 0x000000000000FF00) >> 8);
@@ -520,9 +519,9 @@ public class SHA512
 	{ 
 		// LenLo counts message bits, not bytes. If adding this chunk wraps it past its maximum,
 		// the result is smaller than the amount added, and that carry goes into LenHi.
-		LenLo += Buff.Length * 8; 
+		LenLo += (long)Buff.Length * 8; 
 		
-		if(LenLo < (Buff.Length * 8)) 
+		if(LenLo < ((long)Buff.Length * 8)) 
 			LenHi++;
 
 		// An empty Buff leaves the state unchanged. A null Buff throws at the first use of Length.

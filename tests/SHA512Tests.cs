@@ -46,6 +46,21 @@ public class SHA512Tests
 	}
 
 	//-----------------------------------------------------------------------------
+	// A message of 2^32 bits or more needs the upper bytes of the length, and a bit count in long.
+	[Fact]
+	public void MessageOf512MiBAndMoreMatchesThePlatform()
+	{
+		byte[] Large = new byte[1 << 29];
+		byte[] Tail = new byte[] { 1, 2, 3 };
+		new Random(29).NextBytes(Large);
+		System.Security.Cryptography.IncrementalHash Platform = System.Security.Cryptography.IncrementalHash.CreateHash(System.Security.Cryptography.HashAlgorithmName.SHA512);
+		Platform.AppendData(Large);
+		Platform.AppendData(Tail);
+
+		Assert.Equal(Convert.ToHexStringLower(Platform.GetHashAndReset()), Hash(new SHA512(), Large, Tail));
+	}
+
+	//-----------------------------------------------------------------------------
 	// Init after Final starts a fresh hash on the same object.
 	[Fact]
 	public void InitAfterFinalHashesASecondMessage()
