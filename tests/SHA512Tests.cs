@@ -5,6 +5,9 @@ using Xunit;
 
 public class SHA512Tests
 {
+	// The FIPS 180-2 digest of "abc".
+	private const string AbcDigest = "ddaf35a193617abacc417349ae20413112e6fa4e89a97ea20a9eeee64b55d39a2192992a274fc1a836ba3c23a3feebbd454d4423643ce80e2a9ac94fa54ca49f";
+
 	//-----------------------------------------------------------------------------
 	// Hashes each part in its own Update call and returns the digest in lowercase hex.
 	private static string Hash(SHA512 Sha, params byte[][] Parts)
@@ -21,7 +24,7 @@ public class SHA512Tests
 	//-----------------------------------------------------------------------------
 	// The FIPS 180-2 examples, each given in one Update.
 	[Theory]
-	[InlineData("abc", "ddaf35a193617abacc417349ae20413112e6fa4e89a97ea20a9eeee64b55d39a2192992a274fc1a836ba3c23a3feebbd454d4423643ce80e2a9ac94fa54ca49f")]
+	[InlineData("abc", AbcDigest)]
 	[InlineData("", "cf83e1357eefb8bdf1542850d66d8007d620e4050b5715dc83f4a921d36ce9ce47d0d13c5d85f2b0ff8318d2877eec2f63b931bd47417a81a538327af927da3e")]
 	[InlineData("abcdefghbcdefghicdefghijdefghijkefghijklfghijklmghijklmnhijklmnoijklmnopjklmnopqklmnopqrlmnopqrsmnopqrstnopqrstu", "8e959b75dae313da8cf4f72814fc143f8f7779c6eb9f7fa17299aeadb6889018501d289e4900f7e4331b99dec4b5433ac7d329eeb6dd26545e96e55b874be909")]
 	public void OneShotGivesTheStandardDigests(string Message, string Expected)
@@ -68,7 +71,7 @@ public class SHA512Tests
 		SHA512 Sha = new SHA512();
 
 		Hash(Sha, Encoding.ASCII.GetBytes("first message"));
-		Assert.Equal("ddaf35a193617abacc417349ae20413112e6fa4e89a97ea20a9eeee64b55d39a2192992a274fc1a836ba3c23a3feebbd454d4423643ce80e2a9ac94fa54ca49f", Hash(Sha, Encoding.ASCII.GetBytes("abc")));
+		Assert.Equal(AbcDigest, Hash(Sha, Encoding.ASCII.GetBytes("abc")));
 	}
 
 	//-----------------------------------------------------------------------------
