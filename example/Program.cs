@@ -4,13 +4,14 @@ using SHA512_Crypto;
 
 //-----------------------------------------------------------------------------
 // Prints "SHA512 (<path>) = <digest>" for each file given, or for standard input ("-") with none.
+SHA512 Sha = new SHA512();
+byte[] Chunk = new byte[65536];
+byte[] Digest = new byte[Sha.GetHashSize() / 8];
+int Read;
+
 foreach(string FileName in args.Length > 0 ? args : new string[] { "-" })
 {
-	SHA512 Sha = new SHA512();
-	byte[] Chunk = new byte[65536];
-	byte[] Digest = new byte[Sha.GetHashSize() / 8];
-	int Read;
-
+	// Init starts each file afresh on the same object and buffers.
 	Sha.Init();
 	using(Stream Input = args.Length == 0 ? Console.OpenStandardInput() : File.OpenRead(FileName))
 	{
