@@ -104,7 +104,7 @@ public class SHA512
 		CurrentHash[7] = SwapDWord(CurrentHash[7]);
 
 		// This copies 64 bytes, so Digest must hold at least 64 bytes from offset 0.
-		System.Buffer.BlockCopy(CurrentHash, 0, Digest, 0, (int)CurrentHash.Length * 8);
+		Buffer.BlockCopy(CurrentHash, 0, Digest, 0, CurrentHash.Length * 8);
 
 		// Clear work variables.
 		Burn();
@@ -152,7 +152,7 @@ public class SHA512
 		h = CurrentHash[7];
 
 		// This copies the full 128-byte block, which exactly fills W[0..15] (16 words of 8 bytes).
-		Buffer.BlockCopy(HashBuffer, 0, W, 0, (int)HashBuffer.Length);
+		Buffer.BlockCopy(HashBuffer, 0, W, 0, HashBuffer.Length);
 
 		for (uint j = 0; j < 16; j++) 
 		{
@@ -525,8 +525,8 @@ public class SHA512
 			LenHi++;
 
 		// An empty Buff leaves the state unchanged. A null Buff throws at the first use of Length.
-		long	Length = (long)Buff.Length;
-		long	SpaceLeft = (long)HashBuffer.Length;
+		long	Length = Buff.Length;
+		long	SpaceLeft = HashBuffer.Length;
 		long	j = 0;
 
 		while(Length > 0) 
