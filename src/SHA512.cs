@@ -526,7 +526,7 @@ public class SHA512
 
 		// An empty Buff leaves the state unchanged. A null Buff throws at the first use of Length.
 		long	Length = Buff.Length;
-		long	SpaceLeft = HashBuffer.Length;
+		long	BlockSize = HashBuffer.Length;
 		long	j = 0;
 
 		while(Length > 0) 
@@ -535,12 +535,12 @@ public class SHA512
 			// this, Index never rests at 128, and Final can always write HashBuffer[Index].
 			// Example: Index 100 and 50 new bytes gives 28 bytes copied, one Compress, then 22
 			// bytes copied with Index = 22.
-			if((SpaceLeft - Index) <= Length) 
+			if((BlockSize - Index) <= Length) 
 			{
 				// Copies only enough bytes to fill the current block.
-				Buffer.BlockCopy(Buff, (int)j, HashBuffer, (int)Index, (int)(SpaceLeft - Index));
-				Length -= (SpaceLeft - Index);
-				j  += (SpaceLeft - Index);
+				Buffer.BlockCopy(Buff, (int)j, HashBuffer, (int)Index, (int)(BlockSize - Index));
+				Length -= (BlockSize - Index);
+				j  += (BlockSize - Index);
 				Compress();
 			} 
 			else 
